@@ -194,9 +194,9 @@ namespace HierarchyGUI
         Hierarchy.ParentLevelAllowanceType ParentLevelAllowance()
         {
             // The comparisons depend on the combo box item texts. "<=", any other text and an
-            // empty selection all map to LessOrEqual.
-            return cbLevelParent.Text == "<" ? Hierarchy.ParentLevelAllowanceType.Less :
-                    cbLevelParent.Text == "Any" ? Hierarchy.ParentLevelAllowanceType.Any : Hierarchy.ParentLevelAllowanceType.LessOrEqual;
+            // empty selection all map to SameOrLower.
+            return cbLevelParent.Text == "<" ? Hierarchy.ParentLevelAllowanceType.LowerOnly :
+                    cbLevelParent.Text == "Any" ? Hierarchy.ParentLevelAllowanceType.Any : Hierarchy.ParentLevelAllowanceType.SameOrLower;
         }
 
         void SetParentLevelAllowance()
@@ -583,7 +583,7 @@ namespace HierarchyGUI
                                     // exactly six columns gives the person view, any other count
                                     // gives the general page view. Later lines are indexed as if
                                     // they share that layout.
-                                    vt = Elts.Length == 6 ? FormGrid.ViewType.Persons : FormGrid.ViewType.GeneralPages;
+                                    vt = Elts.Length == 6 ? FormGrid.ViewType.Persons : FormGrid.ViewType.Pages;
                                     form=new FormGrid(vt,tbCategory.Text.Trim());
                                 }
                                 List<string> lsCategories = PageCategories(line);
