@@ -63,8 +63,7 @@ namespace HierarchyGUI
             HashSet<int> indexes = new HashSet<int>();
             foreach (var category in categories)
             {
-                // The indexer throws KeyNotFoundException for a name not in the hierarchy.
-                var index = CategoriesByName[category].Index;
+                var index = Index(category);
                 if (index >= 0)
                 {
                     indexes.UnionWith(AllRelativesTask(index, direction).Result);
@@ -76,8 +75,7 @@ namespace HierarchyGUI
         public Dictionary<int, int> AllRelativesAndPredecessors(string category, bool direction)
         {
             Dictionary<int, int> result = new Dictionary<int, int>();
-            // The indexer throws for an unknown name, so index is never negative here.
-            var index = CategoriesByName[category].Index;
+            var index = Index(category);
             if (index >= 0)
             {
                 var task = AllRelativesAndPredecessorsTask(index, direction);
@@ -362,6 +360,7 @@ namespace HierarchyGUI
                 foreach (var kvpRelatives in relatives)
                 {
                     var vals = ValidRelatives(kvpRelatives.Key, direction);
+                    if (vals == null) continue;
                     foreach (var val in vals)
                     {
                         // checkedVals ensures each index is added to next only once, so the first

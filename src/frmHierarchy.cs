@@ -188,7 +188,8 @@ namespace HierarchyGUI
         private void bnBrowseCategoriesAndParents_Click(object sender, EventArgs e)
         {
             string sFile = BrowseFile();
-            if (sFile != null) tbCategoriesAndParents.Text = sFile;
+            // Text set from code leaves Modified false, so it is set too: the next query loads the file.
+            if (sFile != null) { tbCategoriesAndParents.Text = sFile; tbCategoriesAndParents.Modified = true; }
         }
 
         Hierarchy.ParentLevelAllowanceType ParentLevelAllowance()
@@ -235,6 +236,7 @@ namespace HierarchyGUI
             {
                 lblStatus.Text = "Please enter longer 'Matches' string";
                 System.Console.Beep();
+                return;
             }
 
             // Controls are disabled during the run because the DoEvents calls inside the loop
@@ -925,6 +927,7 @@ namespace HierarchyGUI
             "<",
             "<=",
             "Any"});
+            this.cbLevelParent.SelectedIndex = 1;
             this.cbLevelParent.Location = new System.Drawing.Point(444, 26);
             this.cbLevelParent.Name = "cbLevelParent";
             this.cbLevelParent.Size = new System.Drawing.Size(43, 21);
