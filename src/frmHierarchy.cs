@@ -636,7 +636,6 @@ namespace HierarchyGUI
                         lblStatus.Text = "Wrong " + tbPages.Text;
                         System.Console.Beep();
                     }
-                    SetStatus("");
                     SetStatusRight("");
                 }
                 else

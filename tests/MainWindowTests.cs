@@ -113,6 +113,7 @@ public class MainWindowTests : Ui
         Set(f, "tbPages", Write("pages.txt", Pages));
         Click(f, "bnPages");
         Assert.Equal("Pages belonging to Physics (<=) 2", Grid().Text);
+        Assert.Equal("", Status(f));
         Assert.Equal(new[] { "Quantum entanglement\t12\tQuantum physics|", "Albert Einstein\t40\tPhysicists|People|" }, Rows(Grid()));
         Assert.Equal(new[] { "Name", "Count", "Parents" }, Get<DataGridView>(Grid(), "dataGrid").Columns.Cast<DataGridViewColumn>().Select(c => c.HeaderText));
     }
@@ -126,6 +127,18 @@ public class MainWindowTests : Ui
         Get<ComboBox>(f, "cbUse").SelectedIndex = 3;
         Click(f, "bnPages");
         Assert.InRange(Rows(Grid()).Length, 120, 280);
+    }
+
+    [Fact]
+    public void Classification_OnAMissingPagesFile_SaysWrongPath_AndOpensNoGrid()
+    {
+        var f = Main();
+        Set(f, "tbCategory", "Physics");
+        var missing = Path.Combine(Path.GetTempPath(), "no-such-dir", "pages.txt");
+        Set(f, "tbPages", missing);
+        Click(f, "bnPages");
+        Assert.Equal("Wrong " + missing, Status(f));
+        Assert.Null(Grid());
     }
 
     [Fact]
