@@ -22,6 +22,9 @@ namespace HierarchyGUI
 		/// </summary>
 		ViewType viewType = ViewType.Pages;
 		string CategoryString;
+		// The first-column link fonts are made once and shared by every cell the mouse passes.
+		readonly Font linkFont = new Font(SystemFonts.DefaultFont, FontStyle.Underline);
+		readonly Font plainFont = new Font(SystemFonts.DefaultFont, FontStyle.Regular);
 
 		public FormGrid(ViewType vt, string categoryString = "")
 		{
@@ -255,7 +258,7 @@ namespace HierarchyGUI
 			if (e.RowIndex >= 0 && e.ColumnIndex == 0)
 			{
 				DataGridViewCellStyle dGVCS = new DataGridViewCellStyle();
-				dGVCS.Font = new Font(SystemFonts.DefaultFont, FontStyle.Underline);
+				dGVCS.Font = linkFont;
 				dataGrid.Rows[e.RowIndex].Cells[e.ColumnIndex].Style.ForeColor = Color.DarkBlue;
 				dataGrid.Rows[e.RowIndex].Cells[e.ColumnIndex].Style.Font = dGVCS.Font;
 			}
@@ -265,7 +268,7 @@ namespace HierarchyGUI
 		{
 			if (e.RowIndex >= 0 && e.ColumnIndex == 0)
 			{
-				dataGrid.Rows[e.RowIndex].Cells[e.ColumnIndex].Style.Font = new Font(SystemFonts.DefaultFont, FontStyle.Regular);
+				dataGrid.Rows[e.RowIndex].Cells[e.ColumnIndex].Style.Font = plainFont;
 				dataGrid.Rows[e.RowIndex].Cells[e.ColumnIndex].Style.ForeColor = Color.Black;
 			}
 		}
@@ -290,7 +293,17 @@ namespace HierarchyGUI
 		private void bnNext_Click(object sender, EventArgs e)
 		{
 			lblMatches.Text = "";
-			Regex reg = new Regex(tbSearch.Text, chCase.Checked ? RegexOptions.None : RegexOptions.IgnoreCase);
+			Regex reg;
+			try
+			{
+				reg = new Regex(tbSearch.Text, chCase.Checked ? RegexOptions.None : RegexOptions.IgnoreCase);
+			}
+			catch (ArgumentException ex)
+			{
+				// A malformed pattern is reported beside the buttons instead of being searched.
+				lblMatches.Text = ex.Message;
+				return;
+			}
 			// With no selection, or more than one selected row, n is -1, so the search starts at
 			// row 0. Otherwise it starts just below the selected row.
 			int n = (dataGrid.SelectedRows != null && dataGrid.SelectedRows.Count == 1 ? dataGrid.SelectedRows[0].Index : -1);
@@ -330,9 +343,20 @@ namespace HierarchyGUI
 		private void bnPrev_Click(object sender, EventArgs e)
 		{
 			lblMatches.Text = "";
-			Regex reg = new Regex(tbSearch.Text, chCase.Checked ? RegexOptions.None : RegexOptions.IgnoreCase);
-			// The search starts just above the single selected row and walks toward row 0.
-			int n = (dataGrid.SelectedRows != null && dataGrid.SelectedRows.Count == 1 ? dataGrid.SelectedRows[0].Index : 0);
+			Regex reg;
+			try
+			{
+				reg = new Regex(tbSearch.Text, chCase.Checked ? RegexOptions.None : RegexOptions.IgnoreCase);
+			}
+			catch (ArgumentException ex)
+			{
+				// A malformed pattern is reported beside the buttons instead of being searched.
+				lblMatches.Text = ex.Message;
+				return;
+			}
+			// The search starts just above the single selected row and walks toward row 0. With no
+			// selection, or more than one selected row, it starts at the last row.
+			int n = (dataGrid.SelectedRows != null && dataGrid.SelectedRows.Count == 1 ? dataGrid.SelectedRows[0].Index : dataGrid.Rows.Count);
 
 			for (int i = n - 1; i >= 0; i--)
 			{
@@ -367,7 +391,17 @@ namespace HierarchyGUI
 			// The old selection is cleared first so that afterwards SelectedRows holds only this
 			// search's matches.
 			dataGrid.ClearSelection();
-			Regex reg = new Regex(tbSearch.Text, chCase.Checked ? RegexOptions.None : RegexOptions.IgnoreCase);
+			Regex reg;
+			try
+			{
+				reg = new Regex(tbSearch.Text, chCase.Checked ? RegexOptions.None : RegexOptions.IgnoreCase);
+			}
+			catch (ArgumentException ex)
+			{
+				// A malformed pattern is reported beside the buttons instead of being searched.
+				lblMatches.Text = ex.Message;
+				return;
+			}
 			int count = 0;
 
 			for (int i = 0; i < dataGrid.Rows.Count; i++)

@@ -133,8 +133,8 @@ namespace HierarchyGUI
                         }
 
                         // The trailing '|' written by Save is trimmed here, so it does not produce
-                        // an empty parent name.
-                        var parCategories = columns[columns.Length - 1].TrimEnd('|').Split('|');
+                        // an empty parent name. A line with no tab has no parents.
+                        var parCategories = (columns.Length > 1 ? columns[columns.Length - 1] : "").TrimEnd('|').Split('|');
                         {
                             foreach (var parent in parCategories)
                             {

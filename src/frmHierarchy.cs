@@ -246,8 +246,20 @@ namespace HierarchyGUI
             {
                 FormGrid form = new FormGrid(FormGrid.ViewType.Filter, tbCategory.Text.Trim());
                 SetStatus("Applying filter...");
-                Regex rx = new Regex(tbMatches.Text.Trim(),
-                    chCase.Checked ? RegexOptions.None : RegexOptions.IgnoreCase);
+                Regex rx;
+                try
+                {
+                    rx = new Regex(tbMatches.Text.Trim(),
+                        chCase.Checked ? RegexOptions.None : RegexOptions.IgnoreCase);
+                }
+                catch (ArgumentException ex)
+                {
+                    // A malformed pattern is reported on the status line and nothing is listed.
+                    SetStatus(ex.Message);
+                    System.Console.Beep();
+                    EnableControls(true, this);
+                    return;
+                }
                 int iTotal = 0;
                 int iMatch = 0;
                 // Entries with an empty name or a negative level are counted for progress but

@@ -43,6 +43,12 @@ public class GridTests : Ui
         Get<CheckBox>(g, "chCase").Checked = true;
         Click(g, "bnAll");
         Assert.Equal("0  matches", Get<Label>(g, "lblMatches").Text);
+        Set(g, "tbSearch", "(");
+        foreach (var b in new[] { "bnNext", "bnPrev", "bnAll" })
+        {
+            Click(g, b);
+            Assert.Contains("Not enough )'s", Get<Label>(g, "lblMatches").Text);
+        }
         Assert.True((bool)Call(g, "ProcessCmdKey", new Message(), Keys.Control | Keys.F));
         Assert.Same(Get<TextBox>(g, "tbSearch"), g.ActiveControl);
     }

@@ -58,6 +58,10 @@ public class MainWindowTests : Ui
         Set(f, "tbMatches", "Ph");
         Click(f, "bnRunFilter");
         Assert.Equal(new[] { "Physics\t2", "Physicists\t2" }, Rows(Grid()));
+        Set(f, "tbMatches", "((");
+        Click(f, "bnRunFilter");
+        Assert.Contains("Not enough )'s", Status(f));
+        Assert.True(Get<Button>(f, "bnRunFilter").Enabled);
     }
 
     [Fact]
