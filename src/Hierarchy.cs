@@ -5,8 +5,6 @@ using System.IO;
 using System.Text;
 using System.Threading.Tasks;
 
-using static HierarchyGUI.Program;
-
 namespace HierarchyGUI
 {
     public class Hierarchy
@@ -78,12 +76,7 @@ namespace HierarchyGUI
             var index = Index(category);
             if (index >= 0)
             {
-                var task = AllRelativesAndPredecessorsTask(index, direction);
-                if (task != null)
-                {
-                    var rel = task.Result;
-                    result = result.Concat(rel.Where(kvp => !result.ContainsKey(kvp.Key))).ToDictionary(x => x.Key, x => x.Value);
-                }
+                result = AllRelativesAndPredecessorsTask(index, direction).Result;
             }
             return result;
         }
@@ -135,45 +128,43 @@ namespace HierarchyGUI
                         // The trailing '|' written by Save is trimmed here, so it does not produce
                         // an empty parent name. A line with no tab has no parents.
                         var parCategories = (columns.Length > 1 ? columns[columns.Length - 1] : "").TrimEnd('|').Split('|');
+                        foreach (var parent in parCategories)
                         {
-                            foreach (var parent in parCategories)
+                            var parCategory = parent.Trim();
+                            if (!string.IsNullOrWhiteSpace(parent))
                             {
-                                var parCategory = parent.Trim();
-                                if (!string.IsNullOrWhiteSpace(parent))
+                                int parIndex;
+                                if (CategoriesByName.TryGetValue(parCategory, out catData))
                                 {
-                                    int parIndex;
-                                    if (CategoriesByName.TryGetValue(parCategory, out catData))
-                                    {
-                                        parIndex = catData.Index;
-                                    }
-                                    else
-                                    {
-                                        // A parent seen before its own line is created with level
-                                        // -1. Its level is set later, either by its own line or by
-                                        // SetLevelsFromTop.
-                                        parIndex = CategoriesByName.Count;
-                                        CategoriesByName.Add(parCategory, new CategoryData(parIndex));
-                                        CategoriesByIndex.Add(parIndex, parCategory);
-                                    }
-                                    CategoriesByName[category].Parents.Add(parIndex);     // store parents
-                                    CategoriesByName[parCategory].Children.Add(index);    // also store child categories in the parents
+                                    parIndex = catData.Index;
                                 }
+                                else
+                                {
+                                    // A parent seen before its own line is created with level
+                                    // -1. Its level is set later, either by its own line or by
+                                    // SetLevelsFromTop.
+                                    parIndex = CategoriesByName.Count;
+                                    CategoriesByName.Add(parCategory, new CategoryData(parIndex));
+                                    CategoriesByIndex.Add(parIndex, parCategory);
+                                }
+                                CategoriesByName[category].Parents.Add(parIndex);     // store parents
+                                CategoriesByName[parCategory].Children.Add(index);    // also store child categories in the parents
                             }
                         }
                     }
                 }
-                int artIdx;
+                int artIdx = Index("Articles");
                 // Levels are derived from "Articles" only when the file gave it no level.
                 // Otherwise the stored levels are trusted as read.
-                if ((artIdx = Index("Articles")) >= 0 && Level(index = artIdx) < 0)
+                if (artIdx >= 0 && Level(artIdx) < 0)
                 {
-                    SetLevelsFromTop(CategoriesByIndex[index]);
+                    SetLevelsFromTop(CategoriesByIndex[artIdx]);
                 }
             }
         }
 
         public HashSet<int> CategoriesOfLevel(int level) => new HashSet<int>(
-            CategoriesByName.Where(c => c.Value.Level == level).Select(c => c.Value.Index).ToArray());
+            CategoriesByName.Where(c => c.Value.Level == level).Select(c => c.Value.Index));
 
         /// <summary>
         /// Breadth-first walk down Children links, so each reachable category gets its shortest
@@ -187,38 +178,31 @@ namespace HierarchyGUI
                 CategoriesByName[cat.Key].Level = -1;       // reset any existing levels first
             }
 
-            HashSet<int> current;
-            int level;
-
-            {
-                current = new HashSet<int>();
-                level = 0;
-            }
+            HashSet<int> current = new HashSet<int>();
+            int level = 0;
             // All levels have already been cleared here, so an unknown top leaves every category
             // at -1.
             if (Index(topCategory) < 0) return;
+            HashSet<int> children = new HashSet<int>();
+            current.Add(Index(topCategory));
+            do
             {
-                HashSet<int> children = new HashSet<int>();
-                current.Add(Index(topCategory));
-                do
+                foreach (var c in current)
                 {
-                    foreach (var c in current)
+                    if (Level(c) < 0)
                     {
-                        if (Level(c) < 0)
-                        {
-                            CategoriesByName[CategoriesByIndex[c]].Level = level;
-                        }
-                        foreach (var child in Children(c))
-                        {
-                            if (Level(child) < 0)
-                                children.Add(child);
-                        }
+                        CategoriesByName[CategoriesByIndex[c]].Level = level;
                     }
-                    current = new HashSet<int>(children);
-                    children = new HashSet<int>();
-                    level++;
-                } while (current.Count > 0);
-            }
+                    foreach (var child in Children(c))
+                    {
+                        if (Level(child) < 0)
+                            children.Add(child);
+                    }
+                }
+                current = new HashSet<int>(children);
+                children = new HashSet<int>();
+                level++;
+            } while (current.Count > 0);
         }
         /// <summary>
         /// Writes only leveled categories, each with three columns, so reloading parses the level
@@ -350,8 +334,7 @@ namespace HierarchyGUI
                 // Add to predecessors (future relatives) dictionary, unless it has been there before, in which case ignore
                 foreach (var kvpRelatives in relatives)
                 {
-                    int value;
-                    if (!predecessors.TryGetValue(kvpRelatives.Key, out value))
+                    if (!predecessors.ContainsKey(kvpRelatives.Key))
                     {
                         predecessors.Add(kvpRelatives.Key, kvpRelatives.Value);
                     }
