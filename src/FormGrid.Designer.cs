@@ -50,7 +50,7 @@ namespace HierarchyGUI
 			this.toolTip = new System.Windows.Forms.ToolTip(this.components);
 			this.dataSet = new System.Data.DataSet();
 			this.dtCategories = new System.Data.DataTable();
-			this.dataColCaegory = new System.Data.DataColumn();
+			this.dataColCategory = new System.Data.DataColumn();
 			this.dataColLevel = new System.Data.DataColumn();
 			this.dtPages = new System.Data.DataTable();
 			this.dataColName = new System.Data.DataColumn();
@@ -271,14 +271,14 @@ namespace HierarchyGUI
 			// dtCategories
 			// 
 			this.dtCategories.Columns.AddRange(new System.Data.DataColumn[] {
-			this.dataColCaegory,
+			this.dataColCategory,
 			this.dataColLevel});
 			this.dtCategories.TableName = "tableCategories";
 			// 
-			// dataColCaegory
+			// dataColCategory
 			// 
-			this.dataColCaegory.Caption = "Category";
-			this.dataColCaegory.ColumnName = "Category";
+			this.dataColCategory.Caption = "Category";
+			this.dataColCategory.ColumnName = "Category";
 			// 
 			// dataColLevel
 			// 
@@ -416,7 +416,7 @@ namespace HierarchyGUI
 		private System.Windows.Forms.Label lblSearch;
 		private System.Data.DataSet dataSet;
 		private System.Data.DataTable dtCategories;
-		private System.Data.DataColumn dataColCaegory;
+		private System.Data.DataColumn dataColCategory;
 		private System.Data.DataColumn dataColLevel;
 		private System.Data.DataTable dtPages;
 		private System.Data.DataColumn dataColName;

@@ -190,11 +190,10 @@ namespace HierarchyGUI
 		{
 			// SelectedRows is not ordered by position, so rows are sorted by Index to send them in
 			// the order shown in the grid.
-			var dGR = dataGrid.SelectedRows.Cast<DataGridViewRow>()
+			return dataGrid.SelectedRows.Cast<DataGridViewRow>()
 					.Where(row => !row.IsNewRow)
 					.OrderBy(row => row.Index)
 					.ToList();
-			return dGR;
 		}
 
 		/// <summary>
@@ -257,10 +256,8 @@ namespace HierarchyGUI
 		{
 			if (e.RowIndex >= 0 && e.ColumnIndex == 0)
 			{
-				DataGridViewCellStyle dGVCS = new DataGridViewCellStyle();
-				dGVCS.Font = linkFont;
 				dataGrid.Rows[e.RowIndex].Cells[e.ColumnIndex].Style.ForeColor = Color.DarkBlue;
-				dataGrid.Rows[e.RowIndex].Cells[e.ColumnIndex].Style.Font = dGVCS.Font;
+				dataGrid.Rows[e.RowIndex].Cells[e.ColumnIndex].Style.Font = linkFont;
 			}
 		}
 
@@ -320,7 +317,6 @@ namespace HierarchyGUI
 				{
 					dataGrid.ClearSelection();
 					dataGrid.Rows[i].Selected = true;
-					n = i + 1;
 
 					// Scroll to match
 					if (!(dataGrid.Rows[i].Displayed))
@@ -368,7 +364,6 @@ namespace HierarchyGUI
 				{
 					dataGrid.ClearSelection();
 					dataGrid.Rows[i].Selected = true;
-					n = i - 1;
 					// Scroll to match
 					if (!(dataGrid.Rows[i].Displayed))
 					{
