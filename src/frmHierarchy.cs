@@ -319,8 +319,7 @@ namespace HierarchyGUI
                     lblStatus.Text = "Calculating children...";
                     Application.DoEvents();
                     var rels = hierarchy.AllRelatives(iCategory, true);
-                    FormGrid.ViewType vt = FormGrid.ViewType.Children;
-                    FormGrid form=new FormGrid(vt,tbCategory.Text.Trim());
+                    FormGrid form=new FormGrid(FormGrid.ViewType.Children,tbCategory.Text.Trim());
                     SetStatus("Please wait...");
                     int iTotal = 0;
                     foreach (int i in rels)
@@ -369,8 +368,7 @@ namespace HierarchyGUI
                     lblStatus.Text = "Calculating parents...";
                     Application.DoEvents();
                     var rels = hierarchy.AllRelatives(iCategory,false);
-                    FormGrid.ViewType vt = FormGrid.ViewType.Parents;
-                    FormGrid form = new FormGrid(vt, tbCategory.Text.Trim());
+                    FormGrid form = new FormGrid(FormGrid.ViewType.Parents, tbCategory.Text.Trim());
                     SetStatus("Please wait...");
                     int iTotal = 0;
                     foreach (int i in rels)
